@@ -1,0 +1,17 @@
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void IntroShowsAndTheTieStartsDayOne()
+    {
+        Assert.Contains("Intro: Intro", Play.Fresh("wait 0.1"));
+
+        string screen = Play.Commands("hover Krawatte", "click", "wait 0.1");
+
+        Assert.DoesNotContain("Intro: Intro", screen);
+        Assert.Contains("Timer: 10", screen);
+        Assert.True(Play.Gm.MG1.activeInHierarchy);
+        Assert.Equal(1, Play.Gm.loopCount);
+    }
+}
