@@ -283,8 +283,8 @@ public class MiniGame1 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets every cereal and the counter; pukTransformTimer keeps running, so later stages can
-    /// resume where they were.
+    /// Resets every cereal, the counter and pukTransformTimer, so the next idle spell turns them
+    /// one per interval from the start again.
     /// </summary>
     private void PukBackTransform(){
         for (int i = 0; i < ceralsList.Count; i++)
@@ -299,6 +299,7 @@ public class MiniGame1 : MonoBehaviour {
         }
 
         pukTransformCounter = 0;
+        pukTransformTimer = 0;
         transformBack = false;
     }
 

@@ -62,7 +62,7 @@ public static class Scene
     {
         GameObject go = Make("MiniGame1", null, false);
         MiniGame1 mg1 = go.AddComponent<MiniGame1>();
-        mg1.timeLimit = 10;
+        mg1.timeLimit = 15;
         mg1.startPos = new Vector3(0, -1, 0);
         mg1.endPos = new Vector3(0, 1, 0);
         mg1.spoonSpeed = 20;

@@ -12,14 +12,12 @@ public static class Play
 {
     public static Player player;
 
+    /// <summary>
+    /// Everything the commands printed, screens included.
+    /// </summary>
     public static string Commands(params string[] commands)
     {
-        string screen = string.Empty;
-        foreach (string command in commands)
-        {
-            screen = player.Run(command);
-        }
-        return screen;
+        return string.Concat(commands.Select(c => player.Run(c)).ToArray());
     }
 
     /// <summary>
@@ -31,9 +29,22 @@ public static class Play
         return Commands(commands);
     }
 
+    /// <summary>
+    /// A fresh scene in which the tie starts day one and a click dismisses MG1's guide.
+    /// </summary>
+    public static string DayOne()
+    {
+        return Fresh("hover Krawatte", "click", "hover", "wait 1.1", "click");
+    }
+
+    public static GameObject Find(string name)
+    {
+        return Player.InScene().First(go => go.name == name);
+    }
+
     public static T Find<T>(string name)
     {
-        return Player.InScene().First(go => go.name == name).GetComponent<T>();
+        return Find(name).GetComponent<T>();
     }
 
     public static GameManager Gm
