@@ -37,6 +37,18 @@ public static class Play
         return Fresh("hover Krawatte", "click", "hover", "wait 1.1", "click");
     }
 
+    /// <summary>
+    /// A fresh scene switched to MG2 on the given day, its guide dismissed.
+    /// </summary>
+    public static MiniGame2 MiniGame2(int day)
+    {
+        Fresh();
+        Gm.loopCount = day;
+        Gm.ChangePhase("MG2");
+        Commands("wait 1.1", "click", "wait 0.02");
+        return Find<MiniGame2>("MiniGame2");
+    }
+
     public static GameObject Find(string name)
     {
         return Player.InScene().First(go => go.name == name);
