@@ -31,13 +31,11 @@ public class FootballAgent : MonoBehaviour {
         {
             tChangetimer += Time.deltaTime;
 
-            // tChange is set from Time.time but compared with a timer counted from zero, so after
-            // the first pick the direction only changes once the timer catches up with game time.
             if (tChangetimer >= tChange)
             {
                 randomX = Random.Range(-2f, 2f);
                 randomY = Random.Range(-2f, 2f);
-                tChange = Time.time + Random.Range(0.5f, 1.5f);
+                tChange = tChangetimer + Random.Range(0.5f, 1.5f);
             }
 
             transform.Translate(new Vector3(randomX, randomY, 0) * moveSpeed * Time.deltaTime);

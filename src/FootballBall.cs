@@ -40,7 +40,7 @@ public class FootballBall : MonoBehaviour {
                 {
                     randomX = Random.Range(-2f, 2f);
                     randomY = Random.Range(-2f, 2f);
-                    tChange = Time.time + Random.Range(0.5f, 1.5f);
+                    tChange = tChangetimer + Random.Range(0.5f, 1.5f);
                 }
 
                 transform.Translate(new Vector3(randomX, randomY, 0) * moveSpeed * Time.deltaTime);

@@ -240,11 +240,10 @@ public static class Scene
             Picture("Hand-right-" + hand, mg3.hands, Vector3.zero).SetActive(hand == "normal");
         }
 
-        mg3.ball = Wanderer("Ball", mg3.tv, new Vector3(0, 0.5f, 0));
-        mg3.ball.AddComponent<Collider2D>();
-        FootballBall ball = mg3.ball.AddComponent<FootballBall>();
-        Box(ball);
+        FootballBall ball = Wanderer<FootballBall>("Ball", mg3.tv, new Vector3(0, 0.5f, 0));
         ball.goalFlySpeed = 10;
+        ball.gameObject.AddComponent<Collider2D>();
+        mg3.ball = ball.gameObject;
         Depth shadow = Picture("Shadow", mg3.ball, new Vector3(0, -0.2f, 0)).AddComponent<Depth>();
         shadow.fromParent = true;
         shadow.offsetY = -0.2f;
@@ -257,34 +256,25 @@ public static class Scene
         }
         for (int i = 0; i < 2; i++)
         {
-            GameObject agent = Wanderer("Agent" + i, mg3.tv, new Vector3(i * 2 - 1, i * 2 - 1, 0));
-            Box(agent.AddComponent<FootballAgent>());
-            mg3.agents.Add(agent);
+            mg3.agents.Add(Wanderer<FootballAgent>("Agent" + i, mg3.tv, new Vector3(i * 2 - 1, i * 2 - 1, 0)).gameObject);
         }
         return go;
     }
 
     /// <summary>
-    /// A moving sprite whose depth follows its y.
+    /// A sprite that wanders in the box that FootballAgent and FootballBall share by field name,
+    /// its depth updated after each move.
     /// </summary>
-    private static GameObject Wanderer(string name, GameObject parent, Vector3 position)
+    private static T Wanderer<T>(string name, GameObject parent, Vector3 position) where T : Component, new()
     {
-        GameObject go = Picture(name, parent, position);
-        go.AddComponent<Depth>();
-        return go;
-    }
-
-    /// <summary>
-    /// The wandering box and speed that FootballAgent and FootballBall share by field name.
-    /// </summary>
-    private static void Box(object wanderer)
-    {
-        System.Type type = wanderer.GetType();
-        type.GetField("minX").SetValue(wanderer, -3f);
-        type.GetField("maxX").SetValue(wanderer, 3f);
-        type.GetField("minY").SetValue(wanderer, -2f);
-        type.GetField("maxY").SetValue(wanderer, 2f);
-        type.GetField("moveSpeed").SetValue(wanderer, 1f);
+        T wanderer = Picture(name, parent, position).AddComponent<T>();
+        typeof(T).GetField("minX").SetValue(wanderer, -3f);
+        typeof(T).GetField("maxX").SetValue(wanderer, 3f);
+        typeof(T).GetField("minY").SetValue(wanderer, -2f);
+        typeof(T).GetField("maxY").SetValue(wanderer, 2f);
+        typeof(T).GetField("moveSpeed").SetValue(wanderer, 1f);
+        wanderer.gameObject.AddComponent<Depth>();
+        return wanderer;
     }
 
     private static SelectKraw Selectable(string name, GameObject parent, GameManager gm)

@@ -14,7 +14,7 @@ public class MiniGame2Tests
     [Fact]
     public void MailsSpawnOnFreeSlotsAtThePhasesPace()
     {
-        MiniGame2 mg2 = Play.MiniGame2(1);
+        MiniGame2 mg2 = Play.MiniGame<MiniGame2>("MG2", 1);
 
         GameObject mail = Assert.Single(mg2.mails);
         Assert.Equal(1, mg2.curPhase);
@@ -39,7 +39,7 @@ public class MiniGame2Tests
     [Fact]
     public void AnswersScoreOnceAndFreeTheSlot()
     {
-        MiniGame2 mg2 = Play.MiniGame2(1);
+        MiniGame2 mg2 = Play.MiniGame<MiniGame2>("MG2", 1);
         GameObject mail = mg2.mails[0];
 
         string answered = Play.Commands("press Polite");
@@ -66,7 +66,7 @@ public class MiniGame2Tests
     [Fact]
     public void PasswordShutsTheDesktopDown()
     {
-        MiniGame2 mg2 = Play.MiniGame2(1);
+        MiniGame2 mg2 = Play.MiniGame<MiniGame2>("MG2", 1);
 
         Play.Commands("press Shutdown", "type escape", "press OK");
         Text password = Play.Find<Text>("Password");
@@ -106,7 +106,7 @@ public class MiniGame2Tests
     [InlineData("escape your LOOP")]
     public void PasswordTakesEachSpellingInAnyCase(string typed)
     {
-        Play.MiniGame2(1);
+        Play.MiniGame<MiniGame2>("MG2", 1);
 
         Play.Commands("press Shutdown", "type " + typed, "press OK");
 
@@ -116,7 +116,7 @@ public class MiniGame2Tests
     [Fact]
     public void TimeUpDisablesMailsAndShowsTheScoreboard()
     {
-        MiniGame2 mg2 = Play.MiniGame2(1);
+        MiniGame2 mg2 = Play.MiniGame<MiniGame2>("MG2", 1);
         Play.Commands("press Very Polite", "wait 31");
 
         Assert.NotEmpty(mg2.mails);
@@ -154,12 +154,12 @@ public class MiniGame2Tests
     [Fact]
     public void HintMailsComeAtTheListedSecondsByDay()
     {
-        Assert.Empty(HintTimes(Play.MiniGame2(1)));
-        Assert.Equal(new[] { "15" }, HintTimes(Play.MiniGame2(2)));
-        Assert.Equal(new[] { "20", "10" }, HintTimes(Play.MiniGame2(3)));
-        Assert.Equal(new[] { "25", "20", "15", "10", "5" }, HintTimes(Play.MiniGame2(4)));
+        Assert.Empty(HintTimes(Play.MiniGame<MiniGame2>("MG2", 1)));
+        Assert.Equal(new[] { "15" }, HintTimes(Play.MiniGame<MiniGame2>("MG2", 2)));
+        Assert.Equal(new[] { "20", "10" }, HintTimes(Play.MiniGame<MiniGame2>("MG2", 3)));
+        Assert.Equal(new[] { "25", "20", "15", "10", "5" }, HintTimes(Play.MiniGame<MiniGame2>("MG2", 4)));
 
-        MiniGame2 mg2 = Play.MiniGame2(5);
+        MiniGame2 mg2 = Play.MiniGame<MiniGame2>("MG2", 5);
         Play.Commands("wait 20");
         Assert.Equal(3, mg2.mails.Count);
         Assert.All(mg2.mails, m => Assert.Equal("Sys Admin", Child(m, "TextMailSender")));

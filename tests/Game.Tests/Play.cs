@@ -38,15 +38,15 @@ public static class Play
     }
 
     /// <summary>
-    /// A fresh scene switched to MG2 on the given day, its guide dismissed.
+    /// A fresh scene switched to MG2 or MG3 on the given day, the game's guide dismissed.
     /// </summary>
-    public static MiniGame2 MiniGame2(int day)
+    public static T MiniGame<T>(string phase, int day)
     {
         Fresh();
         Gm.loopCount = day;
-        Gm.ChangePhase("MG2");
+        Gm.ChangePhase(phase);
         Commands("wait 1.1", "click", "wait 0.02");
-        return Find<MiniGame2>("MiniGame2");
+        return Find<T>(typeof(T).Name);
     }
 
     public static GameObject Find(string name)
