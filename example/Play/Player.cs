@@ -256,7 +256,8 @@ public class Player
         Time.deltaTime = frameTime;
         Time.time += frameTime;
 
-        List<MonoBehaviour> scripts = InScene().SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList();
+        // Scripts that are switched on during the frame wait for the next one.
+        List<MonoBehaviour> scripts = InScene().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(s => s.enabled).ToList();
         foreach (MonoBehaviour script in scripts)
         {
             if (script.enabled && script.gameObject.activeInHierarchy && started.Add(script))

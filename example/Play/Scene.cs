@@ -50,6 +50,7 @@ public static class Scene
         pokal.ending = true;
         pokal.pokal = true;
         pokal.pBG = Picture("PokalBG", gm.Ending, Vector3.zero);
+        pokal.pBG.GetComponent<SpriteRenderer>().sprite = pokal.notSelected;
         pokal.pScaleSelected = new Vector2(1.2f, 1.2f);
         pokal.pScaleNotSelected = new Vector2(1, 1);
         gm.Fin = Label("Fin", null, "Fin", false);
