@@ -232,11 +232,6 @@ public class Player
         {
             show.Append(", text \"" + text.text + "\" in " + text.color);
         }
-        Button button = go.GetComponent<Button>();
-        if (button != null)
-        {
-            show.Append(", interactable " + button.interactable);
-        }
         Animator animator = go.GetComponent<Animator>();
         if (animator != null)
         {
@@ -320,8 +315,7 @@ public class Player
     }
 
     /// <summary>
-    /// Calls the message if the script declares it; an exception is printed and play goes on, as
-    /// the player logs it.
+    /// Calls the message if the script declares it.
     /// </summary>
     private void Send(MonoBehaviour script, string message, params object[] args)
     {
@@ -332,17 +326,9 @@ public class Player
             method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             messages[key] = method;
         }
-        if (method == null || method.GetParameters().Length != args.Length)
-        {
-            return;
-        }
-        try
+        if (method != null && method.GetParameters().Length == args.Length)
         {
             method.Invoke(script, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            Console.WriteLine("error in " + key + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
         }
     }
 

@@ -28,19 +28,15 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>
+        /// The scripts destroy whole objects only: out of the hierarchy and the scene, so nothing
+        /// finds or updates it again.
+        /// </summary>
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go != null)
-            {
-                // Out of the hierarchy and the scene, so nothing finds or updates it again.
-                go.transform.parent = null;
-                GameObject.scene.Remove(go);
-            }
-            else
-            {
-                ((Component)obj).gameObject.components.Remove((Component)obj);
-            }
+            GameObject go = (GameObject)obj;
+            go.transform.parent = null;
+            GameObject.scene.Remove(go);
         }
 
         internal void NewID()
@@ -260,17 +256,18 @@ namespace UnityEngine
             return children.Find(c => c.gameObject.name == name);
         }
 
+        /// <summary>
+        /// Among the parent's children; the scripts order only objects that have a parent.
+        /// </summary>
         public void SetSiblingIndex(int index)
         {
-            IList siblings = parentTransform != null ? (IList)parentTransform.children : GameObject.scene;
-            object me = parentTransform != null ? (object)this : gameObject;
-            siblings.Remove(me);
-            siblings.Insert(Math.Max(0, Math.Min(index, siblings.Count)), me);
+            parentTransform.children.Remove(this);
+            parentTransform.children.Insert(Math.Max(0, Math.Min(index, parentTransform.children.Count)), this);
         }
 
         public int GetSiblingIndex()
         {
-            return parentTransform != null ? parentTransform.children.IndexOf(this) : GameObject.scene.IndexOf(gameObject);
+            return parentTransform.children.IndexOf(this);
         }
 
         public void Translate(Vector3 translation)

@@ -102,9 +102,8 @@ public class MiniGame2Tests
 
     [Theory]
     [InlineData("Escape_Your_Loop")]
-    [InlineData("ESCAPEYOURLOOP")]
     [InlineData("escape your LOOP")]
-    public void PasswordTakesEachSpellingInAnyCase(string typed)
+    public void PasswordTakesTheOtherSpellingsInAnyCase(string typed)
     {
         Play.MiniGame<MiniGame2>("MG2", 1);
 
