@@ -283,8 +283,8 @@ public class MiniGame1 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets every cereal, the counter and pukTransformTimer, so the next idle spell turns them
-    /// one per interval from the start again.
+    /// Resets every cereal, the counter, pukTransformTimer and the sound flags, so the next idle
+    /// spell turns them one per interval from the start again, with its sounds.
     /// </summary>
     private void PukBackTransform(){
         for (int i = 0; i < ceralsList.Count; i++)
@@ -301,6 +301,15 @@ public class MiniGame1 : MonoBehaviour {
         pukTransformCounter = 0;
         pukTransformTimer = 0;
         transformBack = false;
+
+        pl1 = false;
+        pl2 = false;
+        pl3 = false;
+        pl4 = false;
+        pl5 = false;
+        pl6 = false;
+        pl7 = false;
+        pl8 = false;
     }
 
     public void Restart(){
@@ -349,6 +358,8 @@ public class MiniGame1 : MonoBehaviour {
 
             for (int i = 0; i < ceralsList.Count; i++)
             {
+                ceralsList[i].name = "Cerial" + i;
+
                 ceralsList[i].GetComponent<Animator>().SetBool("TransformBack", false);
                 ceralsList[i].GetComponent<Animator>().SetBool("TransformPuk", false);
                 ceralsList[i].GetComponent<Animator>().SetBool("Reset", true);

@@ -37,8 +37,9 @@ public class MiniGame1Tests
         Assert.Contains("Puk_0: active True, position (-2, -2, 0), scale (1, 1, 1), sprite Cerial0, sortingOrder 0, animator Reset=False TransformBack=False TransformPuk=True", turned);
         Assert.Contains("animator Reset=False TransformBack=True TransformPuk=False", Play.Commands("click", "show Cerial0"));
 
-        // After a click the next idle spell starts over: one cereal per interval, not several at once.
-        Play.Commands("wait 4.05");
+        // After a click the next idle spell starts over: one cereal per interval, not several at once,
+        // and with its sound again.
+        Assert.Contains("sound: mg1fx_puk", Play.Commands("wait 4.05"));
         Assert.Equal(new[] { "Cerial1", "Cerial2", "Cerial3", "Cerial4", "Puk_0" }, Play.Find<MiniGame1>("MiniGame1").ceralsList.Select(c => c.name).OrderBy(n => n));
 
         Play.Commands("wait 5");
@@ -47,6 +48,21 @@ public class MiniGame1Tests
         Assert.True(Play.Gm.mg1Solved);
         Assert.True(Play.Gm.MG2.activeInHierarchy);
         Assert.Contains("Guide: Guide", next);
+    }
+
+    [Fact]
+    public void CerealsTurnedWhenTimeRunsOutTurnAgainNextDay()
+    {
+        Play.DayOne();
+        Play.Commands("wait 3", "click", "wait 3", "click", "wait 3.5", "click", "wait 7");
+        Assert.Contains("TotalClicks: 3", Play.player.Screen());
+        Assert.Equal(new[] { "Cerial2", "Cerial3", "Cerial4", "Puk_0", "Puk_1" }, Play.Find<MiniGame1>("MiniGame1").ceralsList.Select(c => c.name).OrderBy(n => n));
+        Play.Commands("wait 1", "click");
+
+        // Day two without a single click: all five turn again and solve the game.
+        Play.Gm.ChangePhase("MG1");
+        Play.Commands("wait 2.1", "wait 11");
+        Assert.True(Play.Gm.mg1Solved);
     }
 
     [Fact]
