@@ -181,7 +181,7 @@ public class MiniGame2 : MonoBehaviour {
                             secondTimer = 0;
                             timeLimit--;
                         }
-                        time.GetComponent<Text>().text = DateTime.UtcNow.ToString("HH:mm");
+                        time.GetComponent<Text>().text = DateTime.Now.ToString("HH:mm");
                         timeLimitText.GetComponent<Text>().text = timeLimit.ToString();
 
                         scoreText.GetComponent<Text>().text = scorePoints.ToString();
@@ -293,7 +293,7 @@ public class MiniGame2 : MonoBehaviour {
             else
             {
                 guide.SetActive(true);
-                time.GetComponent<Text>().text = DateTime.UtcNow.ToString("HH:mm");
+                time.GetComponent<Text>().text = DateTime.Now.ToString("HH:mm");
                 showGuideTimer += Time.deltaTime;
                 // The guide ignores clicks until showGuideWait has passed, so it cannot be skipped
                 // by accident.
