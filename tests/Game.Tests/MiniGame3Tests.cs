@@ -115,10 +115,12 @@ public class MiniGame3Tests
         Assert.False(Play.Gm.MG3.activeSelf);
     }
 
-    [Fact]
-    public void AgentsWanderInTheirBoxAndTurnEverySecondOrSo()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AgentsAndBallWanderInTheirBoxAndTurnEverySecondOrSo(bool trackBall)
     {
-        // Game time passes first: the agents' own clock, not the game's, times their turns.
+        // Game time passes first: the wanderers' own clock, not the game's, times their turns.
         Play.Fresh("wait 20");
         Play.Gm.ChangePhase("MG3");
         Play.Commands("wait 1.1", "click", "wait 1");
@@ -126,20 +128,25 @@ public class MiniGame3Tests
         FootballAgent agent = mg3.agents[0].GetComponent<FootballAgent>();
         agent.minX = agent.minY = -100;
         agent.maxX = agent.maxY = 100;
+        FootballBall ball = mg3.ball.GetComponent<FootballBall>();
+        ball.minX = ball.minY = -100;
+        ball.maxX = ball.maxY = 100;
+        Transform tracked = trackBall ? ball.transform : agent.transform;
         FootballAgent boxed = mg3.agents[1].GetComponent<FootballAgent>();
 
         List<int> turns = new List<int>();
-        Vector3 last = agent.transform.position;
+        Vector3 last = tracked.position;
         Vector3 step = Vector3.zero;
         int moving = 0;
         for (int frame = 0; frame < 500; frame++)
         {
             Play.Commands("wait 0.02");
-            Vector3 now = agent.transform.position;
+            Vector3 now = tracked.position;
             Vector3 next = new Vector3(now.x - last.x, now.y - last.y, 0);
             last = now;
-            // Standing still during a goal, or put back at the round's end, is no turn.
-            if (next.x == 0 && next.y == 0 || Vector2.Distance(next, Vector2.zero) > 0.06f)
+            // Standing still during a goal, the ball's flight to it, or being put back at the
+            // round's end, is no turn.
+            if (next.x == 0 && next.y == 0 || Vector2.Distance(next, Vector2.zero) > 0.06f || trackBall && ball.flyToGoal)
             {
                 continue;
             }
