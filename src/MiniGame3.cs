@@ -25,7 +25,7 @@ public class MiniGame3 : MonoBehaviour {
     public Vector2 phase3TimeInterval;
 
     float curInterval;          //how many seconds between goal events
-    float intevalTimer;         //timer for this
+    float intervalTimer;        //timer for this
 
     bool goalTime;
 
@@ -308,14 +308,14 @@ public class MiniGame3 : MonoBehaviour {
                             }
 
                             //when goal time
-                            intevalTimer += Time.deltaTime;
+                            intervalTimer += Time.deltaTime;
                             // When the interval elapses, a goal event starts and the next interval
                             // is drawn now. That interval begins counting only after the goal is
                             // finished.
-                            if (intevalTimer >= curInterval)
+                            if (intervalTimer >= curInterval)
                             {
                                 goalTime = true;
-                                intevalTimer = 0;
+                                intervalTimer = 0;
                                 //generate new interval
                                 if (curPhase == 3)
                                 {
