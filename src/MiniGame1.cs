@@ -114,7 +114,7 @@ public class MiniGame1 : MonoBehaviour {
                             MoveSpoon();
                         }
 
-                        //Input = Raushauen + Suppe "rausstampfen" + Benachrichtigung Ã¼ber Suppenrausstampf-Beginn
+                        //Input = Raushauen + Suppe "rausstampfen" + Benachrichtigung über Suppenrausstampf-Beginn
                         if(Input.GetKeyDown(KeyCode.Mouse0)){
                             // A click resets the idle timer and undoes any started transformation.
                             counter++;
