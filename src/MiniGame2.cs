@@ -549,32 +549,26 @@ public class MiniGame2 : MonoBehaviour {
             sm.PlayFX("mg2Mail");
 
             //mail
-            string mailTitle = hintTitle;
             // The literal two characters backslash and n become a newline first, then any
             // backslashes left over are dropped. For example, the text a\nb becomes two lines, a
             // and b. Swapping the two Replace calls would remove the backslash before the newline
             // could be formed.
             string mailContent = hintContent.Replace("\\n", "\n").Replace("\\", string.Empty);
-            string mailPhrase = hintPhrase;
-            string mailSender = hintSender;
-            string mailAnswer = hintAnswer;
-            string mailAnswerVery = hintAnswerVery;
 
             //TextMailTitle TextMailContent TextMailPhrase TextMailSender Answer AnswerVery
-            mailGO.transform.FindChild("TextMailTitle").GetComponent<Text>().text = mailTitle;
+            mailGO.transform.FindChild("TextMailTitle").GetComponent<Text>().text = hintTitle;
             mailGO.transform.FindChild("TextMailContent").GetComponent<Text>().text = mailContent;
-            mailGO.transform.FindChild("TextMailPhrase").GetComponent<Text>().text = mailPhrase;
-            mailGO.transform.FindChild("TextMailSender").GetComponent<Text>().text = mailSender;
-            mailGO.transform.FindChild("Answer").GetComponent<Text>().text = mailAnswer;
-            mailGO.transform.FindChild("AnswerVery").GetComponent<Text>().text = mailAnswerVery;
+            mailGO.transform.FindChild("TextMailPhrase").GetComponent<Text>().text = hintPhrase;
+            mailGO.transform.FindChild("TextMailSender").GetComponent<Text>().text = hintSender;
+            mailGO.transform.FindChild("Answer").GetComponent<Text>().text = hintAnswer;
+            mailGO.transform.FindChild("AnswerVery").GetComponent<Text>().text = hintAnswerVery;
 
             // The sender shown as "Jo Doe" becomes "jodoe" in the From address.
-            string fromSender = mailSender.ToLower();
+            string fromSender = hintSender.ToLower();
             fromSender = fromSender.Replace(" ", string.Empty);
-            string fromDomain = hintDomain;
 
             //FROM
-            mailGO.transform.FindChild("FromText").GetComponent<Text>().text = fromSender + "@" + fromDomain;
+            mailGO.transform.FindChild("FromText").GetComponent<Text>().text = fromSender + "@" + hintDomain;
 
 
             // The index is the mail count plus the two children that come before the mails under
@@ -672,10 +666,9 @@ public class MiniGame2 : MonoBehaviour {
 
                     string fromSender = mailSender.ToLower();
                     fromSender = fromSender.Replace(" ", string.Empty);
-                    string fromDomain = mailDomains[rndDomain];
 
                     //FROM
-                    mailGO.transform.FindChild("FromText").GetComponent<Text>().text = fromSender + "@" + fromDomain;
+                    mailGO.transform.FindChild("FromText").GetComponent<Text>().text = fromSender + "@" + mailDomains[rndDomain];
                 }
                 else
                 {
@@ -688,10 +681,9 @@ public class MiniGame2 : MonoBehaviour {
 
                     string fromSender = hintSender.ToLower();
                     fromSender = fromSender.Replace(" ", string.Empty);
-                    string fromDomain = hintDomain;
 
                     //FROM
-                    mailGO.transform.FindChild("FromText").GetComponent<Text>().text = fromSender + "@" + fromDomain;
+                    mailGO.transform.FindChild("FromText").GetComponent<Text>().text = fromSender + "@" + hintDomain;
                 }
                 mailGO.transform.SetSiblingIndex(mails.Count + 2); // _verläßt sich auf den sibling index_
                 mails.Add(mailGO);
